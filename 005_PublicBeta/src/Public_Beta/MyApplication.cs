@@ -7,7 +7,7 @@ using System.IO;
 
 namespace MyApplicationHost
 {
-    class MyApplication
+    public class MyApplication
     {
         PythonEngine engine;
         ClrModule clr;
@@ -19,6 +19,7 @@ namespace MyApplicationHost
             engine.Execute("import clr", ScriptDomainManager.CurrentManager.Host.DefaultModule);
             clr = SystemState.Instance.ClrModule;
             defaultModule = ScriptDomainManager.CurrentManager.Host.DefaultModule as ScriptModule;
+            defaultModule.SetVariable("my", this);
         }
 
         static void Main(string[] args)
@@ -33,7 +34,7 @@ namespace MyApplicationHost
         {
             // execute IronPython code
             Console.WriteLine("IronPython code accesses the host API:") ;
-            string code = "x = 'Hello'\n";
+            string code = "x = 'Hello'\nmy.Greeting(x)\n";
             SourceUnit source;
             using (StringWriter sw = new StringWriter())
             {
