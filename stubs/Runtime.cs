@@ -40,15 +40,18 @@ namespace IronPython.Runtime
     {
         readonly Stream stream;
         readonly Encoding encoding;
+        readonly string mode;
 
         public PythonFile(Stream stream, Encoding encoding, string name, string mode)
         {
             this.stream = stream;
             this.encoding = encoding;
+            this.mode = mode;
         }
 
         public string readline()
         {
+            if (!mode.Contains("r") && !mode.Contains("+")) throw new IOException("File not open for reading");
             var line = new List<byte>();
             int b;
             while ((b = stream.ReadByte()) >= 0)

@@ -18,7 +18,7 @@ namespace StreamDemo {
 
                 // Set the standard streams
                 SystemState.Instance.stdout = new PythonFile(stdout, Encoding.Default, "<stdout>", "w");
-                SystemState.Instance.stdin = new PythonFile(stdin, Encoding.Default, "<stdin>", "w");
+                SystemState.Instance.stdin = new PythonFile(stdin, Encoding.Default, "<stdin>", "r");
                 SystemState.Instance.stderr = new PythonFile(stderr, Encoding.Default, "<stderr>", "w");
 
                 engine.Execute("import sys");
