@@ -15,7 +15,7 @@ namespace IronPython.Hosting
         public bool ClrDebuggingEnabled, ShowClrExceptions, ExceptionDetail;
     }
 
-    public class PythonEngine : ScriptEngine, IScriptEngine
+    public class PythonEngine : IScriptEngine
     {
         static PythonEngine current;
         public static PythonEngine CurrentEngine { get { return current ?? (current = new PythonEngine()); } }
@@ -63,7 +63,7 @@ namespace IronPython.Hosting
             return new Compiled { Run = () => compiled.Execute(DefaultModule.Scope) };
         }
 
-        public override void Execute(string code)
+        public void Execute(string code)
         {
             Execute(code, DefaultModule);
         }

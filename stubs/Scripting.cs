@@ -14,11 +14,6 @@ namespace Microsoft.Scripting.Hosting
     {
         void Execute();
     }
-
-    public abstract class ScriptEngine
-    {
-        public abstract void Execute(string code);
-    }
 }
 
 namespace Microsoft.Scripting

@@ -26,7 +26,7 @@ namespace EngineExecuteDemo
             // Execute in the default module
             //
 
-            ScriptModule defaultModule = (ScriptModule)ScriptDomainManager.CurrentManager.Host.DefaultModule;
+            ScriptModule defaultModule = ScriptDomainManager.CurrentManager.Host.DefaultModule;
             defaultModule.SetVariable("x", 42);
             engine.Execute(python);
 

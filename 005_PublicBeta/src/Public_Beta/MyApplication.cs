@@ -18,7 +18,7 @@ namespace MyApplicationHost
             engine = PythonEngine.CurrentEngine;
             engine.Execute("import clr", ScriptDomainManager.CurrentManager.Host.DefaultModule);
             clr = SystemState.Instance.ClrModule;
-            defaultModule = ScriptDomainManager.CurrentManager.Host.DefaultModule as ScriptModule;
+            defaultModule = ScriptDomainManager.CurrentManager.Host.DefaultModule;
             defaultModule.SetVariable("my", this);
         }
 
@@ -39,7 +39,7 @@ namespace MyApplicationHost
             using (StringWriter sw = new StringWriter())
             {
                 sw.WriteLine(code);
-                source = new SourceFileUnit(engine as IScriptEngine, "", "", sw.ToString());
+                source = new SourceFileUnit(engine, "", "", sw.ToString());
             }
             source.Compile().Execute();
 
@@ -49,13 +49,13 @@ namespace MyApplicationHost
             code = "from System.Windows.Forms import *\n" +
                    "result = MessageBox.Show('Click a button', 'Hello from IronPython', MessageBoxButtons.YesNoCancel)\n" +
                    "print 'You clicked:', result";
-            (engine as ScriptEngine).Execute(code);
+            engine.Execute(code);
 
             // execute IronPython code that accesses clr
             Console.WriteLine("\nIronPython code accesses clr:");
             code = "for s in clr.References:\n" +
                    "  print s";
-            (engine as ScriptEngine).Execute(code);
+            engine.Execute(code);
             Test();
         }
 
