@@ -42,10 +42,10 @@ namespace EngineExecuteDemo
             // Execute in a new, named module with local variables
             //
 
-            var ld = new Dictionary<string, object>();
-            ld.Add("x", 17);
+            var locals = new Dictionary<string, object>();
+            locals.Add("x", 17);
 
-            engine.Execute(python, module1, ld);
+            engine.Execute(python, module1, locals);
 
             Console.Read();
         }

@@ -67,14 +67,14 @@ namespace StreamDemo {
             if (sInString == null || sInString.Length == 0 || iCutLength <= 0) return "";
 
             if (Encoding.GetEncoding(936).GetByteCount(sInString) > iCutLength) {
-                int nTotleBytes = 0;
+                int nTotalBytes = 0;
                 for (int i = 0; i < sInString.Length; i++) {
                     int iCurBytes = Encoding.GetEncoding(936).GetByteCount(new char[] { sInString[i] });
-                    nTotleBytes += iCurBytes;     //'Call GetByte function of static type to get how many bytes is in current char. 
-                    if (nTotleBytes == iCutLength) {
+                    nTotalBytes += iCurBytes;     //'Call GetByte function of static type to get how many bytes is in current char. 
+                    if (nTotalBytes == iCutLength) {
                         sInString = sInString.Substring(0, i + 1); //'Fetch
                         break;
-                    } else if (nTotleBytes > iCutLength) {
+                    } else if (nTotalBytes > iCutLength) {
                         sInString = sInString.Substring(0, i);
                         break;
                     }
